@@ -12,9 +12,9 @@ namespace NGenerateCmd {
             Console.Out.WriteLine("NGenerate Command Tool - version 0.1b");
 			Console.Out.WriteLine();
 
-			// The help flag is read from the second argument, so "ngeneratecmd x -h" shows usage;
+			// The help flag is read from the first argument, so "ngeneratecmd -h a b" shows usage;
 			// fewer than three arguments also shows it.
-			string help = (args.Length > 1) ? args[1].ToLower() : string.Empty;
+			string help = (args.Length > 0) ? args[0].ToLower() : string.Empty;
 			if (args.Length < 3 || help.Equals("-h") || help.Equals("/?")) {
 				Console.Out.WriteLine("ngeneratecmd.exe input_path template_path output_path");
                 Console.Out.WriteLine();
