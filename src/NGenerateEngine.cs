@@ -20,10 +20,11 @@ namespace NGenerate {
 
 		public void generate() {
 			VelocityEngine velocity = new VelocityEngine();
+			FileInfo[] templates = new DirectoryInfo(templatePath).GetFiles("*.vm");
 			foreach (FileInfo xml in new DirectoryInfo(inputPath).GetFiles("*.xml")) {
 				XmlDocument document = new XmlDocument();
 				document.Load(xml.FullName);
-				foreach (FileInfo template in new DirectoryInfo(templatePath).GetFiles("*.vm")) {
+				foreach (FileInfo template in templates) {
 					VelocityContext context = new VelocityContext();
 					context.Put("root", document.DocumentElement);
 					string path = outputPath + Path.GetFileNameWithoutExtension(xml.Name) + "." + Path.GetFileNameWithoutExtension(template.Name);
