@@ -43,7 +43,7 @@ namespace NGenerateCmd {
 				Console.Out.WriteLine("Error: output_path is not valid");
 				return;
 			}
-			// Each folder path gets a trailing backslash, presumably because the engine appends
+			// Each folder path gets a trailing backslash, because the engine appends
 			// file names directly; "C:\in" becomes "C:\in\".
 			inputPath = inputPath.EndsWith(@"\") ? inputPath : inputPath + @"\";
 			templatePath = templatePath.EndsWith(@"\") ? templatePath : templatePath + @"\";
